@@ -22,7 +22,7 @@ namespace MIBERA
     [WorkflowMarkupSourceAttribute("C:\\inetpub\\wwwroot\\Workflow\\Runtime\\CurrentWorkflows\\CInetpubwwwrootWorkflowWebUserFormsTriningForm.aspx.btnSubmit.xoml", "76A3A3E472D9291DEA47B0E023827B8A")]
     public class MyWorkflow : SquentialWF
     {
-        #region Wrokflow Public Properties
+        #region Workflow Public Properties
 
         /// <summary>
         /// Each form-field property is registered under its own C# name. That same string appears
